@@ -35,6 +35,12 @@ namespace AxMSRPPaintCallerExample
         [STAThread]
         public static void Main(string[] args)
         {
+            if (args.Length == 0)
+            {
+                MessageBox.Show("Usage: Example picture-file", "AxMSRPPaintCaller example");
+                return;
+            }
+
             Application.Run(new Program(args[0]));
         }
 
