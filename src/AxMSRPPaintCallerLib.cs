@@ -202,8 +202,7 @@ namespace AxMSRPPaintCaller
         
         public virtual void PaintClosed()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnPaintClosed(parent, e);
+            parent.RaiseOnPaintClosed(parent, new EventArgs());
         }
         
         #endregion
